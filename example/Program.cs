@@ -1,4 +1,105 @@
+// The host: does what the engine's player does. It loads "Language", then reads commands from
+// standard input, one a line, and runs the frames for each.
+using System;
+using System.Globalization;
+using UnityEngine;
+
 public static class Program {
 	public static void Main () {
+		Scenes.Register();
+		Engine.Load("Language");
+		string line;
+		while (!Engine.quit && (line = Console.ReadLine()) != null) Command(line);
+	}
+
+	public static void Command (string line) {
+		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return;
+		KeyCode key;
+		if ((words[0] == "press" || words[0] == "hold") && words.Length > 1 && !Enum.TryParse(words[1], out key)) {
+			Console.WriteLine("unknown key: " + words[1]);
+		}
+		else if (words[0] == "press" && words.Length == 2) {
+			Hold(words[1], 1);
+		}
+		else if (words[0] == "hold" && words.Length == 3) {
+			Hold(words[1], Frames(words[2]));
+		}
+		else if (words[0] == "touch" && (words.Length == 3 || words.Length == 4)) {
+			Vector2 position = new Vector2(Number(words[1]), Number(words[2]));
+			Touch(position, TouchPhase.Began, 1);
+			Touch(position, TouchPhase.Stationary, words.Length == 4 ? Frames(words[3]) : 0);
+			Touch(position, TouchPhase.Ended, 1);
+		}
+		else if (words[0] == "wait" && words.Length == 2) {
+			Run(Frames(words[1]));
+		}
+		else if (words[0] == "show" && words.Length > 1) {
+			Show(line.Trim().Substring(5).Trim());
+		}
+		else {
+			Console.WriteLine("unknown command: " + line.Trim());
+		}
+	}
+
+	static float Number (string word) {
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	static int Frames (string seconds) {
+		return (int)Math.Round(Number(seconds) / Time.deltaTime);
+	}
+
+	static void Run (int frames) {
+		for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame();
+	}
+
+	// The key is down on the first frame and held for all of them.
+	static void Hold (string name, int frames) {
+		KeyCode key = Enum.Parse<KeyCode>(name);
+		Input.held.Add(key);
+		Input.pressed.Add(key);
+		Run(frames);
+		Input.held.Remove(key);
+	}
+
+	static void Touch (Vector2 position, TouchPhase phase, int frames) {
+		Input.touches = new Touch[] { new Touch { position = position, phase = phase } };
+		Run(frames);
+		Input.touches = new Touch[0];
+	}
+
+	// One line: the object's position and the state of its parts.
+	static void Show (string name) {
+		GameObject go = GameObject.Find(name);
+		if (go == null) {
+			Console.WriteLine("no object: " + name);
+			return;
+		}
+		string line = name + " at " + go.transform.position;
+		foreach (Component c in go.GetComponents<Component>()) {
+			if (c is GUITexture) {
+				GUITexture t = (GUITexture)c;
+				line += "; texture " + (t.texture == null ? "none" : t.texture.name) + " colour " + t.color + " inset " + t.pixelInset;
+			}
+			else if (c is GUIText) {
+				line += "; text \"" + c.guiText.text + "\" size " + c.guiText.fontSize + " colour " + c.guiText.material.color;
+			}
+			else if (c is AudioSource) {
+				line += "; sound " + (c.audio.clip == null ? "none" : c.audio.clip.name) + " volume " + Engine.Number(c.audio.volume);
+			}
+			else if (c is tk2dAnimatedSprite) {
+				tk2dAnimatedSprite a = (tk2dAnimatedSprite)c;
+				line += "; clip " + (a.CurrentClip == null ? "none" : a.CurrentClip.name) + " scale " + go.transform.localScale;
+			}
+			else if (c is tk2dSprite) {
+				tk2dSprite s = (tk2dSprite)c;
+				line += "; sprite " + s.CurrentSprite.name + " colour " + s.color;
+			}
+			else if (c is Renderer) {
+				line += "; texture offset " + c.renderer.material.mainTextureOffset;
+			}
+		}
+		Engine.Print(line);
 	}
 }

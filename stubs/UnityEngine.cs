@@ -512,7 +512,7 @@ namespace UnityEngine {
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 
 		public static string Number (float f) {
-			return f.ToString("0.##", CultureInfo.InvariantCulture);
+			return (f == 0 ? 0 : f).ToString("0.##", CultureInfo.InvariantCulture);
 		}
 
 		// One line of what the game does outside, led by the game time.

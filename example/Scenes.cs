@@ -1,0 +1,142 @@
+// The host's scenes: each builds its objects from the game's own classes, their public fields set
+// as the scene file would, with blank named placeholders for art and sound.
+using UnityEngine;
+
+public static class Scenes {
+	public static void Register () {
+		Engine.scenes["Language"] = Language;
+		Engine.scenes["Intro"] = Intro;
+		Engine.scenes["Story"] = Story;
+	}
+
+	static Texture Art (string name) {
+		return new Texture { name = name };
+	}
+
+	static AudioClip Sound (string name) {
+		return new AudioClip { name = name };
+	}
+
+	// A child's position is given from its parent's.
+	static GameObject Make (string name, Vector3 position, GameObject parent = null) {
+		GameObject go = new GameObject(name);
+		if (parent != null) {
+			go.transform.parent = parent.transform;
+			position = position + parent.transform.position;
+		}
+		go.transform.position = position;
+		return go;
+	}
+
+	static GUITexture Gui (GameObject go, string texture, Rect inset, Color color) {
+		GUITexture gui = go.AddComponent<GUITexture>();
+		gui.texture = Art(texture);
+		gui.pixelInset = inset;
+		gui.color = color;
+		return gui;
+	}
+
+	static AudioSource Audio (GameObject go, string clip) {
+		AudioSource source = go.AddComponent<AudioSource>();
+		source.clip = Sound(clip);
+		return source;
+	}
+
+	static GameObject Button (string name, Vector3 position, GameObject parent, string texture, GameObject target, string message) {
+		GameObject go = Make(name, position, parent);
+		Gui(go, texture, new Rect(-60, -30, 120, 60), new Color(0.5f, 0.5f, 0.5f, 0.5f));
+		ClickButton click = go.AddComponent<ClickButton>();
+		click.target = target;
+		click.message = message;
+		click.enTexture = Art(texture + "En");
+		go.AddComponent<FitButton>();
+		return go;
+	}
+
+	static void Option (GameObject go, bool isPlayButton) {
+		ChangeOption option = go.AddComponent<ChangeOption>();
+		option.isPlayButton = isPlayButton;
+		option.activeTexture = Art(go.name + "Active");
+		option.idleTexture = Art(go.name + "Idle");
+	}
+
+	static void Subtitle () {
+		GameObject subtitle = Make("Subtitle", new Vector3(0.5f, 0.1f));
+		subtitle.AddComponent<GUIText>().material.color = new Color(1, 1, 1, 0);
+		subtitle.AddComponent<Subtitle>();
+	}
+
+	static void Language () {
+		GameObject selection = new GameObject("LanguageSelection");
+		Audio(selection, "click");
+		GameObject allgui = new GameObject("allgui");
+		selection.AddComponent<LanguageSelection>().allgui = allgui;
+		Button("English", new Vector3(0.3f, 0.5f), allgui, "english", selection, "SelectEnglish");
+		Button("Arabic", new Vector3(0.7f, 0.5f), allgui, "arabic", selection, "SelectArabic");
+		new GameObject("Site").AddComponent<GameRunningOnSite>();
+	}
+
+	static void Intro () {
+		GameObject music = new GameObject("BackgroundMusic");
+		AudioSource source = Audio(music, "music");
+		source.volume = 0.28f;
+		source.playOnAwake = true;
+		music.AddComponent<BackgroundMusic>();
+
+		GameObject controller = new GameObject("IntroController");
+		controller.tag = "GameController";
+		GameObject menu = Make("Menu", new Vector3(0, -1));
+		GameObject picture = Make("Picture", new Vector3(0.5f, 0.5f));
+		Gui(picture, "introAr1", new Rect(-1, 0, 0, 0), new Color(0.5f, 0.5f, 0.5f, 0));
+		PictureTransition transition = picture.AddComponent<PictureTransition>();
+		transition.textures = new Texture[] { Art("introAr1"), Art("introAr2"), Art("introAr3") };
+		transition.englishTextures = new Texture[] { Art("introEn1"), Art("introEn2") };
+		transition.menu = menu;
+		picture.AddComponent<FitGUITexture>();
+
+		GameObject logo = Make("Logo", new Vector3(0.5f, 0.75f), menu);
+		Gui(logo, "logo", new Rect(-150, -60, 300, 120), Color.white);
+		logo.AddComponent<SwitchImageBecauseOfLanguage>().enTexture = Art("logoEn");
+		GameObject play = Button("Play", new Vector3(0.5f, 0.45f), menu, "play", controller, "ClickedPlay");
+		Option(play, true);
+		play.AddComponent<PlayButton>();
+		GameObject about = Button("About", new Vector3(0.5f, 0.3f), menu, "about", controller, "AboutClick");
+		Option(about, false);
+		GameObject aboutText = Make("AboutText", new Vector3(-1.5f, 0.55f), menu);
+		Gui(aboutText, "aboutText", new Rect(-300, -150, 600, 300), Color.white);
+		GameObject back = Button("Back", new Vector3(-1.5f, 0.15f), menu, "back", controller, "AboutBack");
+		GameObject sound = Button("Sound", new Vector3(0.9f, 0.9f), null, "audioOn", controller, "AudioOnOff");
+		GameObject white = new GameObject("WhitePixel");
+		tk2dSprite pixel = white.AddComponent<tk2dSprite>();
+		pixel.spriteNames = new string[] { "white" };
+		pixel.color = new Color(0, 0, 0, 0);
+
+		IntroScreenController intro = controller.AddComponent<IntroScreenController>();
+		intro.whitePixel = white;
+		intro.playButton = play.guiTexture;
+		intro.infoButton = about.guiTexture;
+		intro.logo = logo.guiTexture;
+		intro.aboutInfo = aboutText.guiTexture;
+		intro.backButton = back.guiTexture;
+		intro.allGUI = menu;
+		intro.clickSound = Sound("click");
+		intro.moveSound = Sound("move");
+		intro.domSound = Sound("dom");
+		intro.audioOn = Art("audioOn");
+		intro.audioOff = Art("audioOff");
+		intro.audioOnOff = sound;
+		new GameObject("StartGame").AddComponent<StartGame>();
+	}
+
+	static void Story () {
+		Subtitle();
+		GameObject story = new GameObject("Story");
+		WaitAmountThenMoveToScene wait = story.AddComponent<WaitAmountThenMoveToScene>();
+		wait.sceneName = "Level";
+		wait.waitTime = 15;
+		story.AddComponent<StartSoundWithPicture>().startSource = Audio(story, "story");
+		GameObject camera = Make("StoryCamera", new Vector3(0, 0, -200));
+		camera.AddComponent<Camera>();
+		camera.AddComponent<ShakyCamera>();
+	}
+}
