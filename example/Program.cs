@@ -77,6 +77,7 @@ public static class Program {
 			return;
 		}
 		string line = name + " at " + go.transform.position;
+		if (go.transform.rotation.w != 1) line += " facing " + go.transform.rotation * new Vector3(0, 0, 1);
 		foreach (Component c in go.GetComponents<Component>()) {
 			if (c is GUITexture) {
 				GUITexture t = (GUITexture)c;

@@ -7,6 +7,7 @@ public static class Scenes {
 		Engine.scenes["Language"] = Language;
 		Engine.scenes["Intro"] = Intro;
 		Engine.scenes["Story"] = Story;
+		Engine.scenes["Level"] = Level;
 	}
 
 	static Texture Art (string name) {
@@ -138,5 +139,89 @@ public static class Scenes {
 		GameObject camera = Make("StoryCamera", new Vector3(0, 0, -200));
 		camera.AddComponent<Camera>();
 		camera.AddComponent<ShakyCamera>();
+	}
+
+	static GameObject Trigger (string name, string tag, Vector3 position) {
+		GameObject go = Make(name, position);
+		go.tag = tag;
+		go.AddComponent<Collider>().size = new Vector3(100, 100, 100);
+		return go;
+	}
+
+	static AudioClip[] Sounds (string name) {
+		return new AudioClip[] { Sound(name + "1"), Sound(name + "2"), Sound(name + "3") };
+	}
+
+	static void Level () {
+		GameObject start = Make("StartPoint", Vector3.zero);
+		Trigger("CheckPoint1-a", "CheckPoint", new Vector3(400, 0, 0));
+		Make("RespawnPoint3-a", new Vector3(400, 0, 800));
+		Trigger("Hazard", "SoundDanger", new Vector3(800, 0, 0)).AddComponent<SoundDangerCollision>();
+		Trigger("Finish", "Finish", new Vector3(400, 0, 600));
+		GameObject sign = Make("Sign", new Vector3(200, 0, 100));
+		sign.AddComponent<tk2dSprite>().spriteNames = new string[] { "ArabicSign1", "Sign1" };
+		sign.AddComponent<ChangeSignLanguage>();
+		GameObject shawn = Make("shawn", new Vector3(400, 0, 300));
+		Audio(shawn, "son1");
+		GameObject running = new GameObject("RunningSound");
+		Audio(running, "running");
+		GameObject fade = Make("Fade", Vector3.zero);
+		Gui(fade, "fade", new Rect(), new Color(0, 0, 0, 0));
+		fade.AddComponent<AdjustDimentionsGUI>();
+		GameObject instructions = Make("Instructions", new Vector3(0.5f, 0.5f));
+		Gui(instructions, "instructions", new Rect(-240, -160, 480, 320), new Color(1, 1, 1, 0));
+		GameObject arrowControls = Make("ArrowControls", Vector3.zero);
+		Gui(arrowControls, "joystick", new Rect(), new Color(0.5f, 0.5f, 0.5f, 0.15f));
+		TouchControl joystick = arrowControls.AddComponent<TouchControl>();
+		joystick.right = true;
+		GameObject shoutControl = Make("ShoutControl", new Vector3(1, 0));
+		Gui(shoutControl, "shout", new Rect(), new Color(0.5f, 0.5f, 0.5f, 0.15f));
+		TouchControl shout = shoutControl.AddComponent<TouchControl>();
+		shout.shout = true;
+		Subtitle();
+
+		GameObject father = Make("Father", Vector3.zero);
+		// Turned so that his local y is the world's z.
+		father.transform.rotation = new Quaternion(0.7071068f, 0, 0, 0.7071068f);
+		father.transform.localScale = new Vector3(1, 1, 200);
+		father.AddComponent<tk2dAnimatedSprite>().clipNames = new string[] { "HeroIdleFront", "HeroIdleBack", "HeroIdleSide", "HeroRunFront", "HeroRunBack", "HeroRunSide" };
+		father.AddComponent<Rigidbody>();
+		Audio(father, "dad1");
+		GameObject arrow = Make("Arrow", Vector3.zero);
+		tk2dSprite arrowSprite = arrow.AddComponent<tk2dSprite>();
+		arrowSprite.spriteNames = new string[] { "arrow" };
+		arrowSprite.color = new Color(1, 1, 1, 0);
+		LookAtObjective look = arrow.AddComponent<LookAtObjective>();
+		look.target = shawn.transform;
+		look.player = father;
+		Player player = father.AddComponent<Player>();
+		player.deathSound = Sound("death");
+		player.fadeEffect = fade;
+		player.respawnPoint = start;
+		player.shawn = shawn;
+		player.direction = arrow;
+		player.sonSounds = Sounds("son");
+		player.dadSounds = Sounds("dad");
+		player.dadSubtitle = new string[] { "Dad: WALEED!", "Dad: WALEED, where are you?", "Dad: Answer me, WALEED!" };
+		player.runningSound = running.audio;
+		player.instructions = instructions.guiTexture;
+		player.shout = shoutControl.guiTexture;
+		player.arrowControls = arrowControls;
+		player.shoutControl = shoutControl;
+		joystick.player = father;
+		shout.player = father;
+
+		GameObject camera = Make("MainCamera", new Vector3(0, 1000, -10));
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		SmoothFollow follow = camera.AddComponent<SmoothFollow>();
+		follow.target = father.transform;
+		follow.distance = 10;
+		follow.height = 1000;
+		GameObject rainCamera = Make("RainCamera", new Vector3(0, 500, 0));
+		rainCamera.AddComponent<Camera>();
+		rainCamera.AddComponent<CameraFollow>().follow = father;
+		Make("Rain", new Vector3(0, -100, 0), rainCamera).AddComponent<Renderer>();
+		GameObject.Find("Rain").AddComponent<RainScript>();
 	}
 }

@@ -5,6 +5,7 @@ public class RainScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		StartCoroutine(RainEffect());
 	}
 	
 	// Update is called once per frame

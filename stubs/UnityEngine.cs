@@ -512,7 +512,8 @@ namespace UnityEngine {
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 
 		public static string Number (float f) {
-			return (f == 0 ? 0 : f).ToString("0.##", CultureInfo.InvariantCulture);
+			float r = (float)Math.Round(f, 2);
+			return (r == 0 ? 0 : r).ToString("0.##", CultureInfo.InvariantCulture);
 		}
 
 		// One line of what the game does outside, led by the game time.

@@ -116,7 +116,7 @@ public class IntroTests : GameTest {
 		Do("wait 0.1");
 		Assert.Null(Find("BackgroundMusic"));
 		Do("wait 2.4");
-		Assert.Equal("load Level", Printed().Last());
+		Assert.Contains("load Level", Printed());
 
 		LanguageSelection.LANGUAGE = "ar";
 		Engine.Load("Story");
