@@ -8,6 +8,7 @@ public static class Scenes {
 		Engine.scenes["Intro"] = Intro;
 		Engine.scenes["Story"] = Story;
 		Engine.scenes["Level"] = Level;
+		Engine.scenes["After Story"] = AfterStory;
 	}
 
 	static Texture Art (string name) {
@@ -223,5 +224,34 @@ public static class Scenes {
 		rainCamera.AddComponent<CameraFollow>().follow = father;
 		Make("Rain", new Vector3(0, -100, 0), rainCamera).AddComponent<Renderer>();
 		GameObject.Find("Rain").AddComponent<RainScript>();
+	}
+
+	// Off screen until EndScript slides it in after 20 seconds.
+	static void EndButton (string name, bool isWiki, float y, GameObject fade, string message) {
+		GameObject go = Make(name, new Vector3(0, -1));
+		Gui(go, name, new Rect(330, y, 300, 80), new Color(0.5f, 0.5f, 0.5f, 0.5f));
+		ClickButton click = go.AddComponent<ClickButton>();
+		click.target = go;
+		click.message = message;
+		EndScript end = go.AddComponent<EndScript>();
+		end.isWiki = isWiki;
+		end.isActive = !isWiki;
+		end.activeTexture = Art(name + "Active");
+		end.idleTexture = Art(name + "Idle");
+		end.moveSound = Sound("move");
+		end.clickSound = Sound("click");
+		end.fadeEffect = fade;
+	}
+
+	static void AfterStory () {
+		GameObject fade = Make("Fade", Vector3.zero);
+		Gui(fade, "fade", new Rect(0, 0, 960, 640), new Color(0, 0, 0, 0));
+		EndButton("Article", true, 300, fade, "OpenWiki");
+		EndButton("Replay", false, 180, fade, "Replay");
+		GameObject black = new GameObject("Black");
+		tk2dSprite sprite = black.AddComponent<tk2dSprite>();
+		sprite.spriteNames = new string[] { "black" };
+		sprite.color = Color.black;
+		black.AddComponent<FadeOut>();
 	}
 }

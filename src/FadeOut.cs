@@ -5,7 +5,7 @@ public class FadeOut : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine(WaitThenLoadLevel());
 	}
 	
 	// Update is called once per frame
