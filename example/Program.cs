@@ -15,24 +15,25 @@ public static class Program {
 	public static void Command (string line) {
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0 || words[0].StartsWith("#")) return;
-		KeyCode key;
-		if ((words[0] == "press" || words[0] == "hold") && words.Length > 1 && !Enum.TryParse(words[1], out key)) {
-			Console.WriteLine("unknown key: " + words[1]);
+		KeyCode key = KeyCode.None;
+		bool isKey = words.Length > 1 && Enum.TryParse(words[1], out key);
+		float number, x = 0, y = 0;
+		bool isNumber = Number(words[words.Length - 1], out number);
+		bool isPoint = words.Length > 2 && Number(words[1], out x) && Number(words[2], out y);
+		if (words[0] == "press" && words.Length == 2 && isKey) {
+			Hold(key, 1);
 		}
-		else if (words[0] == "press" && words.Length == 2) {
-			Hold(words[1], 1);
+		else if (words[0] == "hold" && words.Length == 3 && isKey && isNumber) {
+			Hold(key, Frames(number));
 		}
-		else if (words[0] == "hold" && words.Length == 3) {
-			Hold(words[1], Frames(words[2]));
-		}
-		else if (words[0] == "touch" && (words.Length == 3 || words.Length == 4)) {
-			Vector2 position = new Vector2(Number(words[1]), Number(words[2]));
+		else if (words[0] == "touch" && (words.Length == 3 || words.Length == 4) && isPoint && isNumber) {
+			Vector2 position = new Vector2(x, y);
 			Touch(position, TouchPhase.Began, 1);
-			Touch(position, TouchPhase.Stationary, words.Length == 4 ? Frames(words[3]) : 0);
+			Touch(position, TouchPhase.Stationary, words.Length == 4 ? Frames(number) : 0);
 			Touch(position, TouchPhase.Ended, 1);
 		}
-		else if (words[0] == "wait" && words.Length == 2) {
-			Run(Frames(words[1]));
+		else if (words[0] == "wait" && words.Length == 2 && isNumber) {
+			Run(Frames(number));
 		}
 		else if (words[0] == "show" && words.Length > 1) {
 			Show(line.Trim().Substring(5).Trim());
@@ -42,12 +43,12 @@ public static class Program {
 		}
 	}
 
-	static float Number (string word) {
-		return float.Parse(word, CultureInfo.InvariantCulture);
+	static bool Number (string word, out float value) {
+		return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
-	static int Frames (string seconds) {
-		return (int)Math.Round(Number(seconds) / Time.deltaTime);
+	static int Frames (float seconds) {
+		return (int)Math.Round(seconds / Time.deltaTime);
 	}
 
 	static void Run (int frames) {
@@ -55,8 +56,7 @@ public static class Program {
 	}
 
 	// The key is down on the first frame and held for all of them.
-	static void Hold (string name, int frames) {
-		KeyCode key = Enum.Parse<KeyCode>(name);
+	static void Hold (KeyCode key, int frames) {
 		Input.held.Add(key);
 		Input.pressed.Add(key);
 		Run(frames);
