@@ -222,8 +222,9 @@ public static class Scenes {
 		GameObject rainCamera = Make("RainCamera", new Vector3(0, 500, 0));
 		rainCamera.AddComponent<Camera>();
 		rainCamera.AddComponent<CameraFollow>().follow = father;
-		Make("Rain", new Vector3(0, -100, 0), rainCamera).AddComponent<Renderer>();
-		GameObject.Find("Rain").AddComponent<RainScript>();
+		GameObject rain = Make("Rain", new Vector3(0, -100, 0), rainCamera);
+		rain.AddComponent<Renderer>();
+		rain.AddComponent<RainScript>();
 	}
 
 	// Off screen until EndScript slides it in after 20 seconds.

@@ -602,9 +602,10 @@ namespace UnityEngine {
 		static HashSet<(Rigidbody, Collider)> inside = new HashSet<(Rigidbody, Collider)>();
 
 		static void Triggers () {
-			foreach (Component body in components.ToArray()) {
+			Component[] all = components.ToArray();
+			foreach (Component body in all) {
 				if (!(body is Rigidbody)) continue;
-				foreach (Component box in components.ToArray()) {
+				foreach (Component box in all) {
 					Collider collider = box as Collider;
 					if (collider == null || body.destroyed || collider.destroyed || box.gameObject == body.gameObject) continue;
 					Vector3 d = body.transform.position - collider.transform.position;
