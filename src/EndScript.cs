@@ -76,7 +76,10 @@ public class EndScript : MonoBehaviour {
 		 		 	// lowercase hex characters.
 		 		 	string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=4" + md5RandomKey);
 				  	WWW obj = new WWW("http://stats.example/counter/set.php?q=4" + "&key=" + secretVerifier);
-					Application.OpenURL("http://ar.wikipedia.org/wiki/%D9%81%D8%B5%D8%A7%D9%85");					
+					if( LanguageSelection.LANGUAGE == "ar" )
+						Application.OpenURL("http://ar.wikipedia.org/wiki/%D9%81%D8%B5%D8%A7%D9%85");
+					else
+						Application.OpenURL("http://en.wikipedia.org/wiki/Schizophrenia");
 				}
 				else if( !isWiki && isActive ) {
 					StartCoroutine(ExitPlan());

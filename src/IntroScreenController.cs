@@ -67,11 +67,13 @@ public class IntroScreenController : MonoBehaviour {
 				// Sliding the menu off by 2 units reveals the about panel.
 				iTween.MoveTo(allGUI.gameObject, new Vector3(2,0,0), 0.5f);
 				lockController = true;
+				lockController2 = true;
 			}
 		}
 		else if( lockController && !isPlay ) {
 			if( Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) ) {
 				lockController = false;
+				lockController2 = false;
 				AudioSource.PlayClipAtPoint(clickSound, Vector3.zero);
 				iTween.MoveTo(allGUI.gameObject, new Vector3(0,0,0), 0.5f);
 			}

@@ -22,7 +22,7 @@ public class EndTests : GameTest {
 		Assert.Equal(0, Find("Article").transform.position.y);
 		Assert.Equal(("ArticleActive", "ReplayIdle"), (TextureOf("Article"), TextureOf("Replay")));
 		Do("press Return");
-		Assert.Equal(new[] { ArticleCounted, "open http://ar.wikipedia.org/wiki/%D9%81%D8%B5%D8%A7%D9%85" }, Printed().TakeLast(3).Take(2));
+		Assert.Equal(new[] { ArticleCounted, "open http://en.wikipedia.org/wiki/Schizophrenia" }, Printed().TakeLast(3).Take(2));
 		Do("press UpArrow", "press Return", "wait 1.1");
 		Assert.Equal(new Vector3(0, 0, 2), Find("Fade").transform.position);
 		Assert.Equal(1, Find("Fade").guiTexture.color.a);

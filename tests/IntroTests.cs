@@ -88,6 +88,9 @@ public class IntroTests : GameTest {
 		Engine.Load("Language");
 		Do("touch 288 320", "wait 10", "touch 480 192", "press Escape", "wait 0.6");
 		Assert.Equal(0, Find("Menu").transform.position.x);
+		Do("press DownArrow", "press Return", "press Escape", "wait 0.6");
+		Assert.Equal(0, Find("Menu").transform.position.x);
+		Do("press Return", "press Return", "press UpArrow");
 		Assert.DoesNotContain("quit", Printed());
 		GameObject music = Find("BackgroundMusic");
 		Do("press Return", "wait 3.5", "press Escape", "wait 0.1");
