@@ -71,11 +71,11 @@ public class EndScript : MonoBehaviour {
 				// Enter triggers only the active button: the article button counts a visit and
 				// opens the article, the other replays.
 				if( isWiki && isActive ) {
-					string md5RandomKey = "YOUR_SECRET_KEY";
+					string secretKey = "YOUR_SECRET_KEY";
 		 		 	// The key sent is the MD5 of the counter address with the key appended, as 32
 		 		 	// lowercase hex characters.
-		 		 	string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=4" + md5RandomKey);
-				  	WWW obj = new WWW("http://stats.example/counter/set.php?q=4" + "&key=" + secretVerifier);
+		 		 	string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=4" + secretKey);
+				  	WWW www = new WWW("http://stats.example/counter/set.php?q=4" + "&key=" + secretVerifier);
 					if( LanguageSelection.LANGUAGE == "ar" )
 						Application.OpenURL("http://ar.wikipedia.org/wiki/%D9%81%D8%B5%D8%A7%D9%85");
 					else
@@ -92,9 +92,9 @@ public class EndScript : MonoBehaviour {
 	void OpenWiki() {
 		AudioSource.PlayClipAtPoint(clickSound, Vector3.zero);
 		if( isWiki && isActive ) {
-			string md5RandomKey = "YOUR_SECRET_KEY";
-	 		string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=4" + md5RandomKey);
-			WWW obj = new WWW("http://stats.example/counter/set.php?q=4" + "&key=" + secretVerifier);
+			string secretKey = "YOUR_SECRET_KEY";
+	 		string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=4" + secretKey);
+			WWW www = new WWW("http://stats.example/counter/set.php?q=4" + "&key=" + secretVerifier);
 			// Only "ar" opens the Arabic article; any other language opens the English one.
 			if( LanguageSelection.LANGUAGE == "ar" )
 				 Application.OpenURL("http://ar.wikipedia.org/wiki/%D9%81%D8%B5%D8%A7%D9%85");

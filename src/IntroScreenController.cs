@@ -56,10 +56,10 @@ public class IntroScreenController : MonoBehaviour {
 				lockController = true;				
 				AudioSource.PlayClipAtPoint(domSound, Vector3.zero);		
 				
-				string md5RandomKey = "YOUR_SECRET_KEY";
-		 		 string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=1" + md5RandomKey);
+				string secretKey = "YOUR_SECRET_KEY";
+		 		 string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=1" + secretKey);
 				  // Reports one play to the counter, using the key built as in Md5Sum.
-				  WWW obj = new WWW("http://stats.example/counter/set.php?q=1" + "&key=" + secretVerifier);	
+				  WWW www = new WWW("http://stats.example/counter/set.php?q=1" + "&key=" + secretVerifier);	
 				StartCoroutine(WaitThenLoadLevel());
 			}
 			else if( (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) && !isPlay ) {
@@ -113,8 +113,8 @@ public class IntroScreenController : MonoBehaviour {
 		lockController = true;		
 		AudioSource.PlayClipAtPoint(domSound, Vector3.zero);		
 		
-		string md5RandomKey = "YOUR_SECRET_KEY";
-		string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=1"+md5RandomKey);
+		string secretKey = "YOUR_SECRET_KEY";
+		string secretVerifier = Md5.Md5Sum("http://stats.example/counter/set.php?q=1"+secretKey);
 		WWW www = new WWW("http://stats.example/counter/set.php?q=1&key="+secretVerifier);
 		
 		StartCoroutine(WaitThenLoadLevel());

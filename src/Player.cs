@@ -318,8 +318,8 @@ public class Player : MonoBehaviour {
 		string secretKey = "YOUR_SECRET_KEY";
 		// Reports progress event q=2 with an MD5 of the URL plus the key string. The request is
 		// not awaited.
-		string randomMD5 = Md5.Md5Sum ("http://stats.example/game/set.php?q=2" + secretKey);
-		WWW www = new WWW ("http://stats.example/game/set.php?q=2&key=" + randomMD5);
+		string secretVerifier = Md5.Md5Sum ("http://stats.example/game/set.php?q=2" + secretKey);
+		WWW www = new WWW ("http://stats.example/game/set.php?q=2&key=" + secretVerifier);
 		
 		Debug.Log ("http://stats.example/game/set.php?q=2");
 		
@@ -377,8 +377,8 @@ public class Player : MonoBehaviour {
 		}
 
 		string secretKey = "YOUR_SECRET_KEY";
-		string randomMD5 = Md5.Md5Sum ("http://stats.example/game/set.php?q=3" + secretKey);
-		WWW www = new WWW ("http://stats.example/game/set.php?q=3&key=" + randomMD5);
+		string secretVerifier = Md5.Md5Sum ("http://stats.example/game/set.php?q=3" + secretKey);
+		WWW www = new WWW ("http://stats.example/game/set.php?q=3&key=" + secretVerifier);
 
 		Destroy (Camera.mainCamera.GetComponent<SmoothFollow> ());
 		iTween.MoveTo (Camera.mainCamera.gameObject, new Vector3(collidedObject.transform.position.x, 1000, collidedObject.transform.position.z), 3f);
