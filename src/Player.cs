@@ -32,7 +32,7 @@ public class Player : MonoBehaviour {
 	/// Counts shouts. Each clip and subtitle array is indexed modulo its own length, so lines
 	/// cycle.
 	/// </summary>
-	private int startPoint = 0;
+	private int shoutCount = 0;
 	
 	private float xTranslate;
 	private float zTranslate;
@@ -81,16 +81,16 @@ public class Player : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With 3 dad clips, the fourth shout (startPoint 3) replays clip 0. An empty array makes the
+	/// With 3 dad clips, the fourth shout (shoutCount 3) replays clip 0. An empty array makes the
 	/// modulo throw.
 	/// </summary>
 	IEnumerator ShoutAtSon(){
-		this.gameObject.audio.clip = dadSounds[startPoint % dadSounds.Length];
-		shawn.audio.clip = sonSounds[startPoint % sonSounds.Length];
-		Subtitle.SetText(dadSubtitle[startPoint % dadSubtitle.Length]);
+		this.gameObject.audio.clip = dadSounds[shoutCount % dadSounds.Length];
+		shawn.audio.clip = sonSounds[shoutCount % sonSounds.Length];
+		Subtitle.SetText(dadSubtitle[shoutCount % dadSubtitle.Length]);
 			
 		
-		startPoint++;
+		shoutCount++;
 		this.gameObject.audio.Play();
 		iTween.MoveTo(shout.gameObject, new Vector3(1f, -0.5f, 0), 0.5f);
 		// The son answers 2 seconds after the dad starts.
