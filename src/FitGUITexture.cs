@@ -8,7 +8,7 @@ public class FitGUITexture : MonoBehaviour {
 	void Start () {	
 
 		// Keeps a 4:3 shape: at a height of 768 the width becomes 1024.
-		ratio = (1024f*1.0f)/(768f);
+		ratio = 1024f/768f;
 		currentWidth = Screen.height*ratio;
 		// A nonzero x means a centred texture, so it is placed half its size left and down.
 		if( gameObject.guiTexture.pixelInset.x != 0 ) {

@@ -20,20 +20,20 @@ public class Md5 {
    
   public static string RandomString(int size, bool lowerCase) {
     string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890";
-    StringBuilder buidler = new StringBuilder();
+    StringBuilder builder = new StringBuilder();
     RNGCryptoServiceProvider random = new RNGCryptoServiceProvider();
     byte[] randomBytes = new byte[4];
     
     for (int i = 0; i < size; i++) {
       random.GetBytes(randomBytes);
       // The four random bytes taken modulo 62 choose one character.
-      buidler.Append(chars[(int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)chars.Length)] );
+      builder.Append(chars[(int)(BitConverter.ToUInt32(randomBytes, 0) % (uint)chars.Length)] );
     }
        
     if (lowerCase) {
-    	return buidler.ToString().ToLower();
+    	return builder.ToString().ToLower();
     }
-    return buidler.ToString();
+    return builder.ToString();
   }
    
   public static string RandomMd5String() {

@@ -18,7 +18,7 @@ public class TouchControl : MonoBehaviour {
 		gameObject.guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		// The joystick centre sits a quarter of the screen height in from the bottom-left.
 		// Movement direction is the touch relative to it.
-		center = new Vector3(Screen.height / 4f, Screen.height / 4f);
+		center = new Vector2(Screen.height / 4f, Screen.height / 4f);
 		// The first true flag wins. With none set, the button covers the whole screen.
 		if (up) {
 				gameObject.guiTexture.pixelInset = new Rect(- Screen.width/4, -Screen.height/2, Screen.width/2, Screen.height);
@@ -57,10 +57,9 @@ public class TouchControl : MonoBehaviour {
 			}
 			
 			if (youCanMove && Input.touchCount == 1) {
-				Vector3 position;
 				// Normalised so distance from the centre does not change speed. A touch exactly at
 				// the centre gives zero.
-				position = (touch.position - center);
+				Vector3 position = touch.position - center;
 				
 				position.Normalize();
 				
