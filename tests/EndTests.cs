@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The After Story scene: job 13.
+// The After Story scene: the end screen, the article and the replay.
 public class EndTests : GameTest {
 	const string ArticleCounted = "request http://stats.example/counter/set.php?q=4&key=73fc8e226c278f0841aaabb98c1362bc";
 

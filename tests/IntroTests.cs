@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The Language, Intro and Story scenes: jobs 1 to 6, 14 and their part of 15.
+// The Language, Intro and Story scenes, and the music and Escape across scenes.
 public class IntroTests : GameTest {
 	const string PlayCounted = "request http://stats.example/counter/set.php?q=1&key=d8a1bcd3875526e7a7978d23f50abd51";
 

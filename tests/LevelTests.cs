@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The Level scene: jobs 7 to 12 and its part of 15.
+// The Level scene: walking, shouting, checkpoints, hazards and the finish.
 public class LevelTests : GameTest {
 	public LevelTests () {
 		Engine.Load("Level");
