@@ -3,7 +3,6 @@ using UnityEngine;
 public class CameraFollow : MonoBehaviour {
 	
 	public GameObject follow;
-	Vector3 temp;
 
 	// Use this for initialization
 	void Start () {

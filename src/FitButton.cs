@@ -3,7 +3,6 @@ using UnityEngine;
 public class FitButton : MonoBehaviour {
 	
 	float ratio;
-	float currentWidth;
 	Rect inset;
 	
 	void Start () {	
